@@ -1,0 +1,49 @@
+using Rhino;
+using Rhino.Collections;
+using Rhino.Geometry;
+using Rhino.Input.Custom;
+using System.Linq;
+using GetPoint = Rhino.Input.Custom.GetPoint;
+using GetPointDrawEventArgs = Rhino.Input.Custom.GetPointDrawEventArgs;
+using XLCurve = XL_Line.XLCurve;
+
+namespace XL_Line
+{
+    public class GetXLCurve : GetPoint
+    {
+        private RhinoList<string> XLCurve { get; set; }
+
+        public GetXLCurve(RhinoList<string> XLCurve)
+        {
+            this.XLCurve = XLCurve;
+        }
+        /// <summary>
+        /// Draws a preview line through the cursor based on the first entry of XLCurve; with an
+        /// empty list only the default drawing runs.
+        /// </summary>
+        protected override void OnDynamicDraw(GetPointDrawEventArgs e)
+        {
+            if (!XLCurve.Any())
+            {
+                base.OnDynamicDraw(e);
+                return;
+            }
+
+            switch (XLCurve[0])
+            {
+                case "1":
+                    var xLCurve = new XLCurve(e.CurrentPoint);
+                    e.Display.DrawCurve(xLCurve.createVertical(), RhinoDoc.ActiveDoc.Layers.CurrentLayer.Color);
+                    break;
+
+                // Both "1" and "2" draw the vertical line in the current layer colour.
+                case "2":
+                    var xLCurve1 = new XLCurve(e.CurrentPoint);
+                    e.Display.DrawCurve(xLCurve1.createVertical(), RhinoDoc.ActiveDoc.Layers.CurrentLayer.Color);
+                    break;
+            }
+
+            base.OnDynamicDraw(e);
+        }
+    }
+}

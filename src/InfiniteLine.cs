@@ -1,0 +1,96 @@
+using Rhino;
+using Rhino.Collections;
+using Rhino.Display;
+using Rhino.DocObjects;
+using Rhino.Geometry;
+using Rhino.UI;
+using System;
+using System.Linq;
+using IDisposable = System.IDisposable;
+using Point3d = Rhino.Geometry.Point3d;
+
+namespace XL_Line
+{
+    public class InfiniteLine : MouseCallback
+    {
+        public Line line { get; set; }
+        public InfiniteLine(Line line)
+        {
+            this.line = line;
+        }
+        /// <summary>
+        /// Returns the line where the construction plane meets the vertical plane holding the
+        /// picked line, so the result lies on the drawing plane.
+        /// </summary>
+        public Curve MakeInfinite()
+        {
+            var constructionPlane = doc.Views.ActiveView.ActiveViewport.GetConstructionPlane();
+            BoundingBox bounding = doc.Views.ActiveView.ActiveViewport.GetFrustumBoundingBox();
+            Vector3d axis = new Vector3d(0, 0, 1);
+            // This plane contains world Z, so a line whose direction is parallel to Z gives no
+            // valid plane.
+            Plane cpplane = new Plane(line.PointAt(0), line.Direction, axis);
+            Rhino.Geometry.Intersect.Intersection.PlanePlane(constructionPlane.Plane, cpplane, out Line intersection);
+            // Extends both ends by the bounding box's area, a figure that grows with the square of
+            // the view size and so reaches far past the view.
+            intersection.Extend(bounding.Area, bounding.Area);
+            return intersection.ToNurbsCurve();
+        }
+
+        /// <summary>
+        /// Clips optline to the view's world-XY rectangle; it expects at least two intersection
+        /// events and uses the first two as the ends.
+        /// </summary>
+        public Curve createLine(BoundingBox bbox, Line optline)
+        {
+            Rectangle3d rect = new Rectangle3d(Plane.WorldXY, bbox.Min, bbox.Max);
+            NurbsCurve crv = rect.ToNurbsCurve();
+            var points = new RhinoList<Point3d>();
+            var int_result = Rhino.Geometry.Intersect.Intersection.CurveLine(crv, optline, doc.ModelAbsoluteTolerance, doc.ModelAbsoluteTolerance);
+            Line vertical = new Line(int_result[0].PointA, int_result[1].PointA);
+            return vertical.ToNurbsCurve();
+        }
+
+        public RhinoDoc doc = RhinoDoc.ActiveDoc;
+        /// <summary>
+        /// On a left double-click with an "InfitiyLine" curve selected first, replaces that curve
+        /// with its view-clipped version on the same layer.
+        /// </summary>
+        protected override void OnMouseDoubleClick(MouseCallbackEventArgs e)
+        {
+            var a = e.Button;
+            if (a == System.Windows.Forms.MouseButtons.Left)
+            {
+                doc.Views.Redraw();
+                // The layer lookup and the name test must use the same spelling used when the
+                // lines are added.
+                var layer = doc.Layers.FindName("InfitiyLine");
+                RhinoObject[] rhinoObjects = doc.Objects.FindByLayer(layer);
+                var objects = doc.Objects.GetSelectedObjects(false, false).ToList();
+                var bbox = doc.Views.ActiveView.ActiveViewport.GetFrustumBoundingBox();
+                if (objects.Count >= 1 && rhinoObjects.Length >= 1)
+                {
+                    if (objects[0].Attributes.Name == "InfitiyLine")
+                    {
+                        if (objects.Count >= 1)
+                        {
+                            var horizontal = (Curve)objects[0].Geometry;
+                            var line = new Line(horizontal.PointAtStart, horizontal.PointAtEnd);
+                            var infiniteLine = createLine(bbox, line);
+                            var att = new AttributesCustom(
+                                "InfitiyLine",
+                                ApplicationSettings.AppearanceSettings.GridThickLineColor, infiniteLine, "Ref");
+                            doc.Objects.AddCurve(infiniteLine, att.SheetCrossSectionDefaultribute());
+                            doc.Objects.Delete(objects[0]);
+                            doc.Views.Redraw();
+                        }
+                    }
+                }
+            }
+            doc.Views.Redraw();
+            base.OnMouseDoubleClick(e);
+        }
+
+
+    }
+}
