@@ -36,10 +36,10 @@ namespace XL_Line
                     e.Display.DrawCurve(xLCurve.createVertical(), RhinoDoc.ActiveDoc.Layers.CurrentLayer.Color);
                     break;
 
-                // Both "1" and "2" draw the vertical line in the current layer colour.
+                // "2" draws the horizontal line in the current layer colour.
                 case "2":
                     var xLCurve1 = new XLCurve(e.CurrentPoint);
-                    e.Display.DrawCurve(xLCurve1.createVertical(), RhinoDoc.ActiveDoc.Layers.CurrentLayer.Color);
+                    e.Display.DrawCurve(xLCurve1.createHorizontal(), RhinoDoc.ActiveDoc.Layers.CurrentLayer.Color);
                     break;
             }
 
