@@ -104,13 +104,13 @@ namespace Rhino.Input.Custom
             var parts = text.Split(',');
             var values = new double[3];
             point = Point3d.Unset;
+            if (parts.Length < 2 || parts.Length > 3)
+                return false;
             for (int i = 0; i < parts.Length; i++)
             {
-                if (parts.Length > 3 || !double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i]))
+                if (!double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out values[i]))
                     return false;
             }
-            if (parts.Length < 2)
-                return false;
             point = new Point3d(values[0], values[1], values[2]);
             return true;
         }
