@@ -30,7 +30,7 @@ internal static class Program
                 var attributes = obj.Attributes;
                 var curve = (Curve)obj.Geometry;
                 Console.WriteLine("  " + attributes.Name + ", layer " + doc.Layers[attributes.LayerIndex].Name + ", " + attributes.ObjectColor +
-                    ", Type " + attributes.UserDictionary.GetString("Type") + ", " + DisplayPipeline.Text(curve.PointAtStart) + " to " + DisplayPipeline.Text(curve.PointAtEnd));
+                    ", Type " + attributes.UserDictionary.GetString("Type") + ", " + DisplayPipeline.Text(curve.PointAtStart, curve.PointAtEnd));
             }
         }
     }

@@ -49,7 +49,7 @@ namespace XL_Line.Tests
 
         protected static string Ends(RhinoObject obj) => Ends((Curve)obj.Geometry);
 
-        protected static string Ends(Curve curve) => DisplayPipeline.Text(curve.PointAtStart) + " to " + DisplayPipeline.Text(curve.PointAtEnd);
+        protected static string Ends(Curve curve) => DisplayPipeline.Text(curve.PointAtStart, curve.PointAtEnd);
 
         protected static string Type(RhinoObject obj) => obj.Attributes.UserDictionary.GetString("Type");
     }

@@ -15,10 +15,10 @@ namespace Rhino.Display
     public class DisplayPipeline
     {
         public void DrawCurve(Curve curve, Color color, int thickness = 1) =>
-            Print("DrawCurve " + Text(curve.PointAtStart) + " to " + Text(curve.PointAtEnd), color, "thickness " + thickness);
+            Print("DrawCurve " + Text(curve.PointAtStart, curve.PointAtEnd), color, "thickness " + thickness);
 
         public void DrawLine(Point3d from, Point3d to, Color color, int thickness) =>
-            Print("DrawLine " + Text(from) + " to " + Text(to), color, "thickness " + thickness);
+            Print("DrawLine " + Text(from, to), color, "thickness " + thickness);
 
         public void DrawDot(Point3d location, string text) =>
             Print("DrawDot " + Text(location), Color.Black, "\"" + text + "\"");
@@ -26,8 +26,10 @@ namespace Rhino.Display
         public void DrawPoint(Point3d point, PointStyle style, int radius, Color color) =>
             Print("DrawPoint " + Text(point) + " " + style, color, "radius " + radius);
 
-        // A point as the host writes it, to three decimals at most.
-        public static string Text(Point3d point) => "(" + point.ToString("0.###", CultureInfo.InvariantCulture) + ")";
+        // Two ends as the host writes them, each to three decimals at most.
+        public static string Text(Point3d from, Point3d to) => Text(from) + " to " + Text(to);
+
+        private static string Text(Point3d point) => "(" + point.ToString("0.###", CultureInfo.InvariantCulture) + ")";
 
         private static void Print(string what, Color color, string detail) =>
             Console.WriteLine(what + " " + color + " " + detail);
