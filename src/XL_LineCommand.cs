@@ -60,7 +60,8 @@ namespace XL_Line
             Vector3d axisDirection = Vector3d.Unset;
 
             // Precedence: a clicked option wins, then an arrow key, and only then a picked point;
-            // with an arrow key held, a picked point is ignored in favour of the axis.
+            // with an arrow key held, a picked point is ignored in favour of the axis. Escape still
+            // cancels.
             if (res == GetResult.Option)
             {
                 string opt = getEndPoint.Option().EnglishName;
@@ -68,7 +69,7 @@ namespace XL_Line
                 else if (opt == "Y") axisDirection = Vector3d.YAxis;
                 else if (opt == "Z") axisDirection = Vector3d.ZAxis;
             }
-            else if (CurrentAxisKey != 0)
+            else if (CurrentAxisKey != 0 && res != GetResult.Cancel)
             {
                 axisDirection = AxisFromKey(CurrentAxisKey);
             }

@@ -97,7 +97,8 @@ namespace XL_Line.Tests
         [Theory]
         [InlineData("Escape")]
         [InlineData("1,2,0", "")]
-        public void EscapeAtTheStartOrEnterWithNoAxisCancels(params string[] input)
+        [InlineData("1,2,0", "Up", "Escape")]
+        public void EscapeOrEnterWithNoAxisCancels(params string[] input)
         {
             Assert.False(RunXLLine(input));
             Assert.Contains("XLLine: Cancel", Output);
