@@ -38,8 +38,8 @@ namespace XL_Line
         }
 
         /// <summary>
-        /// Clips optline to the view's world-XY rectangle; it expects at least two intersection
-        /// events and uses the first two as the ends.
+        /// Clips optline to the view's world-XY rectangle, using the first two intersection events
+        /// as the ends; returns null when the line meets the rectangle at fewer than two points.
         /// </summary>
         public Curve createLine(BoundingBox bbox, Line optline)
         {
@@ -47,6 +47,7 @@ namespace XL_Line
             NurbsCurve crv = rect.ToNurbsCurve();
             var points = new RhinoList<Point3d>();
             var int_result = Rhino.Geometry.Intersect.Intersection.CurveLine(crv, optline, doc.ModelAbsoluteTolerance, doc.ModelAbsoluteTolerance);
+            if (int_result.Length < 2) return null;
             Line vertical = new Line(int_result[0].PointA, int_result[1].PointA);
             return vertical.ToNurbsCurve();
         }
@@ -54,7 +55,7 @@ namespace XL_Line
         public RhinoDoc doc = RhinoDoc.ActiveDoc;
         /// <summary>
         /// On a left double-click with an "InfitiyLine" curve selected first, replaces that curve
-        /// with its view-clipped version on the same layer.
+        /// with its view-clipped version on the same layer; a curve that misses the view stays.
         /// </summary>
         protected override void OnMouseDoubleClick(MouseCallbackEventArgs e)
         {
@@ -77,12 +78,15 @@ namespace XL_Line
                             var horizontal = (Curve)objects[0].Geometry;
                             var line = new Line(horizontal.PointAtStart, horizontal.PointAtEnd);
                             var infiniteLine = createLine(bbox, line);
-                            var att = new AttributesCustom(
-                                "InfitiyLine",
-                                ApplicationSettings.AppearanceSettings.GridThickLineColor, infiniteLine, "Ref");
-                            doc.Objects.AddCurve(infiniteLine, att.SheetCrossSectionDefaultribute());
-                            doc.Objects.Delete(objects[0]);
-                            doc.Views.Redraw();
+                            if (infiniteLine != null)
+                            {
+                                var att = new AttributesCustom(
+                                    "InfitiyLine",
+                                    ApplicationSettings.AppearanceSettings.GridThickLineColor, infiniteLine, "Ref");
+                                doc.Objects.AddCurve(infiniteLine, att.SheetCrossSectionDefaultribute());
+                                doc.Objects.Delete(objects[0]);
+                                doc.Views.Redraw();
+                            }
                         }
                     }
                 }

@@ -143,11 +143,12 @@ namespace XL_Line.Tests
         }
 
         [Theory]
-        [InlineData(true, MouseButtons.Right)]
-        [InlineData(false, MouseButtons.Left)]
-        public void ARightDoubleClickOrNoneSelectedChangesNothing(bool selected, MouseButtons button)
+        [InlineData(true, MouseButtons.Right, "0,0,0", "10,5,0")]
+        [InlineData(false, MouseButtons.Left, "0,0,0", "10,5,0")]
+        [InlineData(true, MouseButtons.Left, "0,100,0", "10,100,0")]
+        public void ARightDoubleClickNoneSelectedOrALineOffTheViewChangesNothing(bool selected, MouseButtons button, params string[] input)
         {
-            RunXLLine("0,0,0", "10,5,0");
+            RunXLLine(input);
             var before = Single();
             before.Select(selected);
             MouseCallback.SendDoubleClick(button);
