@@ -64,9 +64,10 @@ namespace XL_Line
             {
                 doc.Views.Redraw();
                 // The layer lookup and the name test must use the same spelling used when the
-                // lines are added.
+                // lines are added. FindName gives null while no such layer exists, and then no
+                // line is on it.
                 var layer = doc.Layers.FindName("InfitiyLine");
-                RhinoObject[] rhinoObjects = doc.Objects.FindByLayer(layer);
+                RhinoObject[] rhinoObjects = layer == null ? Array.Empty<RhinoObject>() : doc.Objects.FindByLayer(layer);
                 var objects = doc.Objects.GetSelectedObjects(false, false).ToList();
                 var bbox = doc.Views.ActiveView.ActiveViewport.GetFrustumBoundingBox();
                 if (objects.Count >= 1 && rhinoObjects.Length >= 1)
