@@ -86,11 +86,11 @@ namespace XL_Line.Tests
         }
 
         [Theory]
-        [InlineData("(-232.238,2,0) to (234.238,2,0)", "Up", "X")]
-        [InlineData("(1,2,-233.238) to (1,2,233.238)", "Up", "10,5,0")]
+        [InlineData("(-232.238,2,0) to (234.238,2,0)", "1,2,0", "Up", "X")]
+        [InlineData("(1,2,-233.238) to (1,2,233.238)", "1,2,0", "Up", "10,5,0")]
         public void AnOptionWinsOverAKeyAndAKeyOverAPoint(string ends, params string[] input)
         {
-            RunXLLine(new[] { "1,2,0" }.Concat(input).ToArray());
+            RunXLLine(input);
             Assert.Equal(ends, Ends(Single()));
         }
 
