@@ -25,7 +25,7 @@ namespace XL_Line
         /// Builds attributes for a new curve: the object takes ColorLine and the curve goes on a
         /// layer named after Name, which is created with ColorLine on first use.
         /// </summary>
-        public ObjectAttributes SheetCrossSectionDefaultribute()
+        public ObjectAttributes CreateObjectAttributes()
         {
             var doc = RhinoDoc.ActiveDoc;
             var attribute = RhinoDoc.ActiveDoc.CreateDefaultAttributes();

@@ -84,7 +84,7 @@ namespace XL_Line
                                 var att = new AttributesCustom(
                                     "InfitiyLine",
                                     ApplicationSettings.AppearanceSettings.GridThickLineColor, infiniteLine, "Ref");
-                                doc.Objects.AddCurve(infiniteLine, att.SheetCrossSectionDefaultribute());
+                                doc.Objects.AddCurve(infiniteLine, att.CreateObjectAttributes());
                                 doc.Objects.Delete(objects[0]);
                                 doc.Views.Redraw();
                             }

@@ -83,7 +83,7 @@ namespace XL_Line
                     "InfitiyLine",
                     ApplicationSettings.AppearanceSettings.GridThickLineColor,
                     infiniteline, "Ref");
-                doc.Objects.AddCurve(infiniteline, att.SheetCrossSectionDefaultribute());
+                doc.Objects.AddCurve(infiniteline, att.CreateObjectAttributes());
                 doc.Views.Redraw();
                 return Result.Success;
             }
@@ -100,7 +100,7 @@ namespace XL_Line
                     "InfitiyLine",
                     ApplicationSettings.AppearanceSettings.GridThickLineColor,
                     axisLine, "3DLine");
-                doc.Objects.AddCurve(axisLine, att.SheetCrossSectionDefaultribute());
+                doc.Objects.AddCurve(axisLine, att.CreateObjectAttributes());
                 doc.Views.Redraw();
             }
             return Result.Success;
