@@ -5,31 +5,30 @@ using Rhino.Input.Custom;
 using System.Linq;
 using GetPoint = Rhino.Input.Custom.GetPoint;
 using GetPointDrawEventArgs = Rhino.Input.Custom.GetPointDrawEventArgs;
-using XLCurve = XL_Line.XLCurve;
 
 namespace XL_Line
 {
     public class GetXLCurve : GetPoint
     {
-        private RhinoList<string> XLCurve { get; set; }
+        private RhinoList<string> Directions { get; set; }
 
-        public GetXLCurve(RhinoList<string> XLCurve)
+        public GetXLCurve(RhinoList<string> Directions)
         {
-            this.XLCurve = XLCurve;
+            this.Directions = Directions;
         }
         /// <summary>
-        /// Draws a preview line through the cursor based on the first entry of XLCurve; with an
+        /// Draws a preview line through the cursor based on the first entry of Directions; with an
         /// empty list only the default drawing runs.
         /// </summary>
         protected override void OnDynamicDraw(GetPointDrawEventArgs e)
         {
-            if (!XLCurve.Any())
+            if (!Directions.Any())
             {
                 base.OnDynamicDraw(e);
                 return;
             }
 
-            switch (XLCurve[0])
+            switch (Directions[0])
             {
                 case "1":
                     var xLCurve = new XLCurve(e.CurrentPoint);
