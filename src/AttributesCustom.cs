@@ -27,7 +27,6 @@ namespace XL_Line
         /// </summary>
         public ObjectAttributes CreateObjectAttributes()
         {
-            var doc = RhinoDoc.ActiveDoc;
             var attribute = RhinoDoc.ActiveDoc.CreateDefaultAttributes();
             attribute.ObjectColor = RhinoDoc.ActiveDoc.Layers.CurrentLayer.Color;
             attribute.Name = Name;
@@ -60,16 +59,14 @@ namespace XL_Line
         /// </summary>
         public int Check_AddLayer()
         {
-            string layername = this.Layername;
-
             // FindName gives null for an unknown name, which maps to -1 here.
-            int index = doc.Layers.FindName(layername)?.Index ?? -1;
+            int index = doc.Layers.FindName(Layername)?.Index ?? -1;
             if (index >= 0)
             {
                 return index;
             }
 
-            index = doc.Layers.Add(layername, this.Layercolor);
+            index = doc.Layers.Add(Layername, this.Layercolor);
             return index;
 
         }

@@ -45,7 +45,6 @@ namespace XL_Line
         {
             Rectangle3d rect = new Rectangle3d(Plane.WorldXY, bbox.Min, bbox.Max);
             NurbsCurve crv = rect.ToNurbsCurve();
-            var points = new RhinoList<Point3d>();
             var int_result = Rhino.Geometry.Intersect.Intersection.CurveLine(crv, optline, doc.ModelAbsoluteTolerance, doc.ModelAbsoluteTolerance);
             if (int_result.Length < 2) return null;
             Line vertical = new Line(int_result[0].PointA, int_result[1].PointA);
@@ -59,8 +58,7 @@ namespace XL_Line
         /// </summary>
         protected override void OnMouseDoubleClick(MouseCallbackEventArgs e)
         {
-            var a = e.Button;
-            if (a == System.Windows.Forms.MouseButtons.Left)
+            if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 doc.Views.Redraw();
                 // The layer lookup and the name test must use the same spelling used when the
