@@ -26,10 +26,9 @@ namespace XL_Line
         {
             var constructionPlane = doc.Views.ActiveView.ActiveViewport.GetConstructionPlane();
             BoundingBox bounding = doc.Views.ActiveView.ActiveViewport.GetFrustumBoundingBox();
-            Vector3d axis = new Vector3d(0, 0, 1);
             // This plane contains world Z, so a line whose direction is parallel to Z gives no
             // valid plane.
-            Plane cpplane = new Plane(line.PointAt(0), line.Direction, axis);
+            Plane cpplane = new Plane(line.PointAt(0), line.Direction, Vector3d.ZAxis);
             Rhino.Geometry.Intersect.Intersection.PlanePlane(constructionPlane.Plane, cpplane, out Line intersection);
             // Extends both ends by the bounding box's area, a figure that grows with the square of
             // the view size and so reaches far past the view.
