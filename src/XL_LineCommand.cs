@@ -8,6 +8,7 @@ using System.Drawing;
 using RhinoApp = Rhino.RhinoApp;
 using Rhino.Collections;
 using Rhino.UI;
+using Keys = System.Windows.Forms.Keys;
 
 namespace XL_Line
 {
@@ -123,21 +124,21 @@ namespace XL_Line
         {
             switch (key)
             {
-                case 38: case 126: return 38;
-                case 40: case 125: return 40;
-                case 37: case 39: case 123: case 124: return 37;
+                case (int)Keys.Up: case 126: return (int)Keys.Up;
+                case (int)Keys.Down: case 125: return (int)Keys.Down;
+                case (int)Keys.Left: case (int)Keys.Right: case 123: case 124: return (int)Keys.Left;
                 default: return 0;
             }
         }
 
         internal static Vector3d AxisFromKey(int key) =>
-            key == 38 ? Vector3d.ZAxis :
-            key == 40 ? Vector3d.YAxis :
+            key == (int)Keys.Up ? Vector3d.ZAxis :
+            key == (int)Keys.Down ? Vector3d.YAxis :
                         Vector3d.XAxis;   // 37 = ← or →
 
         internal static string AxisNameFromKey(int key) =>
-            key == 38 ? "Z" :
-            key == 40 ? "Y" : "X";
+            key == (int)Keys.Up ? "Z" :
+            key == (int)Keys.Down ? "Y" : "X";
 
         public RhinoList<Curve> createLine(Rectangle3d rect)
         {
