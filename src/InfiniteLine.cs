@@ -46,8 +46,8 @@ namespace XL_Line
             NurbsCurve crv = rect.ToNurbsCurve();
             var int_result = Rhino.Geometry.Intersect.Intersection.CurveLine(crv, optline, doc.ModelAbsoluteTolerance, doc.ModelAbsoluteTolerance);
             if (int_result.Length < 2) return null;
-            Line vertical = new Line(int_result[0].PointA, int_result[1].PointA);
-            return vertical.ToNurbsCurve();
+            Line clipped = new Line(int_result[0].PointA, int_result[1].PointA);
+            return clipped.ToNurbsCurve();
         }
 
         public RhinoDoc doc = RhinoDoc.ActiveDoc;
@@ -73,8 +73,8 @@ namespace XL_Line
                     {
                         if (objects.Count >= 1)
                         {
-                            var horizontal = (Curve)objects[0].Geometry;
-                            var line = new Line(horizontal.PointAtStart, horizontal.PointAtEnd);
+                            var selected = (Curve)objects[0].Geometry;
+                            var line = new Line(selected.PointAtStart, selected.PointAtEnd);
                             var infiniteLine = createLine(bbox, line);
                             if (infiniteLine != null)
                             {
