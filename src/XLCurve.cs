@@ -83,10 +83,10 @@ namespace XL_Line
         public RhinoList<Curve> createLine(Rectangle3d rect)
         {
             // Take the midpoints of the rectangle's edges
-            var corners = rect.ToNurbsCurve().DuplicateSegments();
+            var edges = rect.ToNurbsCurve().DuplicateSegments();
 
             RhinoList<Point3d> points = new RhinoList<Point3d>();
-            foreach (var c in corners)
+            foreach (var c in edges)
             {
                 points.Add(c.PointAtNormalizedLength(0.5));
             }
