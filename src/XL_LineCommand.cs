@@ -134,7 +134,7 @@ namespace XL_Line
         internal static Vector3d AxisFromKey(int key) =>
             key == (int)Keys.Up ? Vector3d.ZAxis :
             key == (int)Keys.Down ? Vector3d.YAxis :
-                        Vector3d.XAxis;   // 37 = ← or →
+                        Vector3d.XAxis;   // Keys.Left = ← or →
 
         internal static string AxisNameFromKey(int key) =>
             key == (int)Keys.Up ? "Z" :
